@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Flashing : MonoBehaviour {
+
+    bool isDown;
+    float forceAmount;
+    float forceFactor;
+    Image btn;
+	// Use this for initialization
+	void Start () {
+        btn = GetComponent<Image>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (isDown == false)
+        {
+            // Moves at 4 per second, so one orange-to-yellow-and-back cycle takes about 0.5
+            // seconds; unscaled time keeps it flashing while timeScale is 0.
+            forceAmount += Time.unscaledDeltaTime * 4f;
+            if (forceAmount >= 1)
+            {
+                isDown = !isDown;
+            }
+
+        }
+        else
+        {
+            forceAmount -= Time.unscaledDeltaTime * 4f;
+            if (forceAmount <= 0)
+            {
+                isDown = !isDown;
+            }
+        }
+        // Lerp clamps the factor, which can pass 0 or 1 by one frame's step.
+        btn.color = Color.Lerp(new Color(1f, 0.5f, 0f, 1f), Color.yellow, forceAmount);
+    }
+}
