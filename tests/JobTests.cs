@@ -13,9 +13,11 @@ using Object = UnityEngine.Object;
 /// <summary>One test a job of ../shared/jobs.md, through the example's level.</summary>
 public class JobTests
 {
+    static void NewSave() => PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+
     static GameController Fresh()
     {
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+        NewSave();
         return Level.Build();
     }
 
@@ -52,7 +54,7 @@ public class JobTests
     [Fact]
     public void ARoundScoresItsHitsAndTheNextRunStartsFromTheSave()
     {
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+        NewSave();
         GameController gc = Level.Play(new[] { 90f, 60f, 30f });
         Assert.Equal("16%", gc.procentBroken.text);
         Assert.Equal("16", gc.scoreTextEndRound.text);
