@@ -36,9 +36,12 @@ public class GBNHZshowReward : MonoBehaviour {
             if (adState.Equals("hide"))
             {
                 PauseOff();
+            }
+            if (adState.Equals("incentivized_result_complete"))
+            {
                 if (rewardType == 0)
                 {
-                    // Reward type 0 adds 200 to score and saves as soon as the ad hides.
+                    // Reward type 0 adds 200 to score and saves once the ad has played to the end.
                     gc.score += 200;
                     gc.SavePlayerPrefs();
                 }
@@ -117,7 +120,7 @@ public class GBNHZshowReward : MonoBehaviour {
                 btn.GetComponent<GBNHZbtnReward>().EndLoading();
                 Destroy(this.gameObject);
             }
-            if (HZIncentivizedAd.IsAvailable())
+            else if (HZIncentivizedAd.IsAvailable())
             {
                 t = updatetime;
                 HZIncentivizedAd.Show();

@@ -1,6 +1,6 @@
 // Stand-in for the Heyzap ads SDK: no ad network. A fetch makes an ad ready; showing a ready ad
-// calls the listener with "show" and then "hide" (the ad closes at once) and uses it up; with none
-// ready, a show does nothing.
+// calls the listener with "show" and then "hide" (the ad closes at once) and uses it up; a rewarded
+// ad reports "incentivized_result_complete" before it hides. With none ready, a show does nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -55,6 +55,7 @@ namespace Heyzap
                 return;
             ready = false;
             listener?.Invoke("show", "default");
+            listener?.Invoke("incentivized_result_complete", "default");
             listener?.Invoke("hide", "default");
         }
     }
