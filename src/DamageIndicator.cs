@@ -11,16 +11,16 @@ public class DamageIndicator : MonoBehaviour
    
 
     Material mat;
-    float damageBoun;
+    float boneDamage;
     public MeshRenderer[] bodyElements;
-    float healthBoun;
-    bool bounIsBreak;
+    float boneHealth;
+    bool boneIsBroken;
     public int amountBonesBreakble;
 
     // Use this for initialization
     void Start()
     {
-        healthBoun = 1;
+        boneHealth = 1;
         mat = GetComponent<MeshRenderer>().material;
 
         gc = FindObjectOfType<GameController>();
@@ -60,30 +60,30 @@ public class DamageIndicator : MonoBehaviour
         {
             // Damage is impact force divided by gc.strength; a force of 30 with strength 100
             // removes 0.3 from this bone and from gc.currentHealth.
-            damageBoun = coll.impactForceSum.magnitude;
+            boneDamage = coll.impactForceSum.magnitude;
 
             // Once health reaches 0, later hits no longer change health or colour.
-            if (healthBoun > 0)
+            if (boneHealth > 0)
             {
-                gc.currentHealth -= damageBoun / gc.strength;
-                healthBoun -= damageBoun / gc.strength;
+                gc.currentHealth -= boneDamage / gc.strength;
+                boneHealth -= boneDamage / gc.strength;
 
-                mat.color = new Color(1f, healthBoun, healthBoun);
+                mat.color = new Color(1f, boneHealth, boneHealth);
                 foreach (MeshRenderer m in bodyElements)
                 {
-                    m.material.color = new Color(1f, healthBoun, healthBoun);
+                    m.material.color = new Color(1f, boneHealth, boneHealth);
                 }
 
                 // A hit that takes health to 0 or below reports code 0 and then code 1 in the same
                 // call.
-                if (healthBoun < 0.15f)
+                if (boneHealth < 0.15f)
                 {
                     gc._breakBoneInfo(0);
                     gc.timerForEnd = 4f;
                 }
-                if (healthBoun <= 0)
+                if (boneHealth <= 0)
                 {
-                    bounIsBreak = !bounIsBreak;
+                    boneIsBroken = !boneIsBroken;
                     gc._breakBoneInfo(1);
                     gc.timerForEnd = 4f;
                 }
