@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class Flashing : MonoBehaviour {
 
     bool isDown;
-    float forceAmount;
+    float blend;
     float forceFactor;
     Image btn;
 	// Use this for initialization
@@ -19,8 +19,8 @@ public class Flashing : MonoBehaviour {
         {
             // Moves at 4 per second, so one orange-to-yellow-and-back cycle takes about 0.5
             // seconds; unscaled time keeps it flashing while timeScale is 0.
-            forceAmount += Time.unscaledDeltaTime * 4f;
-            if (forceAmount >= 1)
+            blend += Time.unscaledDeltaTime * 4f;
+            if (blend >= 1)
             {
                 isDown = !isDown;
             }
@@ -28,13 +28,13 @@ public class Flashing : MonoBehaviour {
         }
         else
         {
-            forceAmount -= Time.unscaledDeltaTime * 4f;
-            if (forceAmount <= 0)
+            blend -= Time.unscaledDeltaTime * 4f;
+            if (blend <= 0)
             {
                 isDown = !isDown;
             }
         }
         // Lerp clamps the factor, which can pass 0 or 1 by one frame's step.
-        btn.color = Color.Lerp(new Color(1f, 0.5f, 0f, 1f), Color.yellow, forceAmount);
+        btn.color = Color.Lerp(new Color(1f, 0.5f, 0f, 1f), Color.yellow, blend);
     }
 }
