@@ -9,16 +9,16 @@ public class ShowHide : MonoBehaviour
     public GameObject[] menu;
     public GameObject btn1;
     public GameObject btn2;
-    bool b=false;
+    bool anyMenuActive=false;
     int i=0;
 
     void Update()
     {
-        b = false;
+        anyMenuActive = false;
         foreach (var t in menu)
-            if (t.activeSelf) b = true;
+            if (t.activeSelf) anyMenuActive = true;
 
-        if (b)
+        if (anyMenuActive)
         {
             // Calls SetActive only on a change, to avoid redundant activation every frame.
             if (!btn1.activeSelf) btn1.SetActive(true);
