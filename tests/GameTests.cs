@@ -10,8 +10,8 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/jobs.md, through the example's level.</summary>
-public class JobTests
+/// <summary>What the game's scripts do, played through the example's level.</summary>
+public class GameTests
 {
     static void NewSave() => PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job1_LoadAndSaveProgress()
+    public void LoadAndSaveProgress()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -87,7 +87,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_ShopLabelsAndTheChargeMeter()
+    public void ShopLabelsAndTheChargeMeter()
     {
         GameController gc = Fresh();
         Engine.Frame(0.7f);
@@ -107,7 +107,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_BuyOrPickACar()
+    public void BuyOrPickACar()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_BuyOrPickAStartPosition()
+    public void BuyOrPickAStartPosition()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -151,7 +151,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_UpgradeTheDummysToughness()
+    public void UpgradeTheDummysToughness()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -173,7 +173,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_BuyPlaceAndClearAnObstacle()
+    public void BuyPlaceAndClearAnObstacle()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_BuyAPoseInTheCurrentCarsSlotAndItsWindow()
+    public void BuyAPoseInTheCurrentCarsSlotAndItsWindow()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -224,7 +224,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_ShowAnObstacleAtAPlace()
+    public void ShowAnObstacleAtAPlace()
     {
         GameController gc = Fresh();
         gc.SelectPlace(2);
@@ -235,7 +235,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_Launch()
+    public void Launch()
     {
         GameController gc = Fresh();
         Engine.Frame(0.5f);
@@ -262,7 +262,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_CrashDamage()
+    public void CrashDamage()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_BonesTornFromTheCarOnlyAfterZuzila()
+    public void BonesTornFromTheCarOnlyAfterZuzila()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -311,7 +311,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_SlowMotionCountdownAndOneWinWithMultipliers()
+    public void SlowMotionCountdownAndOneWinWithMultipliers()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -345,7 +345,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_AnInterstitialEverySecondWinCountedAcrossScenes()
+    public void AnInterstitialEverySecondWinCountedAcrossScenes()
     {
         GameController gc = Fresh();
         GBNHZshow show = Object.FindObjectOfType<GBNHZshow>();
@@ -364,7 +364,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_RestartAndMenu()
+    public void RestartAndMenu()
     {
         GameController gc = Fresh();
         Time.timeScale = 1;
@@ -376,7 +376,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_StartTheAds()
+    public void StartTheAds()
     {
         Fresh();
         HZInterstitialAd.SetDisplayListener(null);
@@ -392,7 +392,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TimedInterstitialsStopTimeAndKeepAPause()
+    public void TimedInterstitialsStopTimeAndKeepAPause()
     {
         Fresh();
         GBNHZshow show = Object.FindObjectOfType<GBNHZshow>();
@@ -420,7 +420,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_CrossPromotion()
+    public void CrossPromotion()
     {
         Fresh();
         GBNHZCrosspromoShow promo = Object.FindObjectOfType<GBNHZCrosspromoShow>();
@@ -438,7 +438,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_RewardedAd()
+    public void RewardedAd()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -455,7 +455,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_OpenTheChannelPage()
+    public void OpenTheChannelPage()
     {
         Fresh();
         Object.FindObjectOfType<ButtonYouTube>().OpenUrlYouTube();
@@ -463,7 +463,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_RecordADummyPoseWithADigitKey()
+    public void RecordADummyPoseWithADigitKey()
     {
         GameController gc = Fresh();
         Level.Frames(1);
@@ -478,7 +478,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_FlashingButton()
+    public void FlashingButton()
     {
         Fresh();
         Image image = Object.FindObjectOfType<Flashing>().GetComponent<Image>();
@@ -492,7 +492,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_FitButtonsToTheScreenWithoutCompounding()
+    public void FitButtonsToTheScreenWithoutCompounding()
     {
         Screen.width = 1600;
         Screen.height = 900;
@@ -506,7 +506,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_ShowTheMenuButtons()
+    public void ShowTheMenuButtons()
     {
         GameController gc = Fresh();
         ShowHide showHide = Object.FindObjectOfType<ShowHide>();
